@@ -278,8 +278,8 @@ namespace PELDEBEX.Client.Email.Preview
             layCtrlTo.Text          = LanguageService.GetString("Lotus_To");
             layCtrlFrom.Text        = LanguageService.GetString("Lotus_From");
             layCtrlAttachment.Text  = LanguageService.GetString("Lotus_Attachments");
-            // The layout item named Cc holds the date field, yet it gets the subject string here.
-            layCtrlCc.Text          = LanguageService.GetString("Lotus_Subject");
+            // The layout item named Cc holds the date field.
+            layCtrlCc.Text          = LanguageService.GetString("Lotus_Date");
         }
 
         protected override void Dispose(bool disposing)

@@ -8,6 +8,8 @@ namespace PELDEBEX.Client.Email.Preview
 {
   public partial class CtrlLoading : XtraUserControl
   {
+    private LoadingEmailEventArgs mLoadingArgs;
+
     public CtrlLoading()
     {
       InitializeComponent();
@@ -43,7 +45,8 @@ namespace PELDEBEX.Client.Email.Preview
       m_pgbDowload.Properties.Minimum = 0;
       m_pgbDowload.EditValue = (int)args.CurrentSize;
 
-      m_lblTotalresult.Text = LanguageService.GetString("EmailPreview_Loading_Message", [Format.FormatSize(args.CurrentSize), Format.FormatSize(args.TotalSize)]);
+      mLoadingArgs = args;
+      LayoutComponents();
     }
 
     /// <summary>
@@ -73,8 +76,15 @@ namespace PELDEBEX.Client.Email.Preview
     #endregion
 
     #region Private Methods
+    /// <summary>
+    /// Writes the progress text of the last LoadingCtrl call in the language in force.
+    /// </summary>
     private void LayoutComponents()
     {
+      if (mLoadingArgs == null)
+        return;
+      var args = mLoadingArgs;
+      m_lblTotalresult.Text = LanguageService.GetString("EmailPreview_Loading_Message", [Format.FormatSize(args.CurrentSize), Format.FormatSize(args.TotalSize)]);
     }
     #endregion
     #region Protected Methods

@@ -211,10 +211,11 @@ namespace PELDEBEX.Client.Email.Preview
 						string text = HtmlUtils.HighlightHtml(File.ReadAllText(mHtmlPath), e.Terms);
 						// This keeps the cached file's directory and base name but forces the
 						// .html extension. If the cached file already ends in .html, this
-						// overwrites it with the highlighted text.
+						// overwrites it with the highlighted text. The copy is addressed as a
+						// file, with a query that makes each load a new address.
 						string text2 = Path.Combine(Path.GetDirectoryName(mHtmlPath), Path.GetFileNameWithoutExtension(mHtmlPath) + ".html");
 						File.WriteAllText(text2, text);
-						Uri source = new Uri("http://" + text2.Replace("\\", "/") + $"?v={DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()}");
+						Uri source = new Uri(new Uri(text2).AbsoluteUri + $"?v={DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()}");
 						WeCtrlWebView.Source = source;
 					}
 					else

@@ -1,7 +1,7 @@
 using System;
 using PELDEBEX.Client.Language;
 using PELDEBEX.Client.Framework.Email.Preview.EventArgs;
-using PELDEBEX.Library.CommonLibrary;
+using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.Client.Email.Preview
 {

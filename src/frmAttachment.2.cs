@@ -29,7 +29,7 @@ namespace PELDEBEX.Client.Email.Preview
             m_cmdCopy.Click += new EventHandler(m_cmdCopy_Click);
             // This static subscription keeps the form reachable until Dispose in the designer file
             // removes it.
-            LanguageService.OnLanguageChanged += new LanguageChangedDlg(LanguageService_OnLanguageChanged);
+            LanguageService.LanguageChanged += new LanguageChangedDlg(LanguageService_OnLanguageChanged);
         }
 
         /// <summary>
@@ -39,12 +39,12 @@ namespace PELDEBEX.Client.Email.Preview
         public void SetAttachmentInfo(IAttachment attachment, string from)
         {
             m_attachment = attachment;
-            ShellLargeIconList iconList = ShellLargeIconList.instanceOf();
+            ShellLargeIconList iconList = ShellLargeIconList.Instance;
             m_lblFilename.Text = attachment.FileName;
-            m_lblType.Text = iconList.getFileType(attachment.Extension);
-            // addIcon returns the index of the icon registered for this file name in the shared
+            m_lblType.Text = iconList.GetFileType(attachment.Extension);
+            // AddIcon returns the index of the icon registered for this file name in the shared
             // image list.
-            m_picType.Image = iconList.ImageList.Images[iconList.addIcon(attachment.FileName)];
+            m_picType.Image = iconList.ImageList.Images[iconList.AddIcon(attachment.FileName)];
             m_lblFrom.Text = from;
         }
 

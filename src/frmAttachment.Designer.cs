@@ -15,7 +15,7 @@ namespace PELDEBEX.Client.Email.Preview
         {
             if ( disposing )
             {
-                Language.LanguageService.OnLanguageChanged -= new Language.LanguageChangedDlg(LanguageService_OnLanguageChanged);
+                Language.LanguageService.LanguageChanged -= new Language.LanguageChangedDlg(LanguageService_OnLanguageChanged);
                 if (components != null)
                 {
                     components.Dispose();

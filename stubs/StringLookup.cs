@@ -1,0 +1,9 @@
+// Stand-in for the program's hidden string table: it decodes nothing and gives back the number it is asked for, so
+// what a number names stays absent.
+namespace PELDEBEX.Utils.Common
+{
+    public static class StringLookup
+    {
+        public static string c2YBtPP4hT(int id) => id.ToString();
+    }
+}

@@ -93,7 +93,7 @@ namespace PELDEBEX.Client.Email.Preview
         private void InitializeComponent()
         {
             m_lblEvent = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft, AutoEllipsis = true, Name = "m_lblEvent" };
-            m_lblStatus = new Label { Dock = DockStyle.Right, TextAlign = ContentAlignment.MiddleLeft, AutoSize = true, Font = new Font("Tahoma", 8.25F, FontStyle.Bold), Name = "m_lblStatus" };
+            m_lblStatus = new Label { Dock = DockStyle.Right, AutoSize = true, Padding = new Padding(4, 8, 4, 0), Font = new Font("Tahoma", 8.25F, FontStyle.Bold), Name = "m_lblStatus" };
             m_pnlButtons = new FlowLayoutPanel { Dock = DockStyle.Right, AutoSize = true, WrapContents = false, Name = "m_pnlButtons" };
             m_cmdAccept = new SimpleButton { Name = "m_cmdAccept" };
             m_cmdTentative = new SimpleButton { Name = "m_cmdTentative" };
@@ -103,6 +103,8 @@ namespace PELDEBEX.Client.Email.Preview
             foreach (SimpleButton button in new[] { m_cmdAccept, m_cmdTentative, m_cmdDecline, m_cmdShow, m_cmdRemove })
             {
                 button.AutoSize = true;
+                button.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+                button.Padding = new Padding(6, 0, 6, 0);
                 button.Height = 23;
                 button.Margin = new Padding(2, 3, 2, 0);
                 m_pnlButtons.Controls.Add(button);

@@ -53,14 +53,14 @@ namespace Microsoft.Web.WebView2.WinForms
     public class WebView2 : Control, ISupportInitialize
     {
         private static readonly Regex LinkPattern = new Regex(@"\b([a-z][a-z0-9+.-]*://|mailto:)[^\s""'<>]+", RegexOptions.IgnoreCase);
-        private readonly LinkLabel page = new LinkLabel { AutoSize = true, UseMnemonic = false, Location = new Point(4, 4) };
+        private readonly LinkLabel page = new LinkLabel { UseMnemonic = false, Location = new Point(4, 4) };
+        private readonly Panel scroller = new Panel { Dock = DockStyle.Fill, AutoScroll = true };
         private Uri source;
 
         public WebView2()
         {
-            var scroller = new Panel { Dock = DockStyle.Fill, AutoScroll = true };
             scroller.Controls.Add(page);
-            scroller.Resize += (sender, e) => page.MaximumSize = new Size(Math.Max(1, scroller.ClientSize.Width - 24), 0);
+            scroller.Resize += (sender, e) => FitPage();
             Controls.Add(scroller);
             page.LinkClicked += (sender, e) => Navigate((string)e.Link.LinkData, true);
         }
@@ -105,6 +105,14 @@ namespace Microsoft.Web.WebView2.WinForms
             page.Links.Clear();
             foreach (Match link in LinkPattern.Matches(page.Text))
                 page.Links.Add(link.Index, link.Length, link.Value);
+            FitPage();
+        }
+
+        /// <summary>The text wraps at the view's width and grows downwards, where the view scrolls.</summary>
+        private void FitPage()
+        {
+            int width = Math.Max(1, scroller.ClientSize.Width - 24);
+            page.Size = new Size(width, page.GetPreferredSize(new Size(width, 0)).Height);
         }
 
         public void BeginInit() { }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
+using PELDEBEX.Client.Email.Preview;
 using PELDEBEX.Client.Framework.Email.Preview.EventArgs;
 using PELDEBEX.Client.Language;
 using PELDEBEX.ServerCluster.Email;
@@ -35,6 +36,40 @@ namespace Tests
                 Assert.Contains("a &lt; b", window.Page.Text);
                 Assert.False(window.AttachmentIconShown);
             }
+        }
+
+        [Fact]
+        public void StartShowsTheMailFileAndDisposesTheBrowserWhenItsWindowCloses()
+        {
+            string mail = Ui.WriteFile("mail.eml", Mails.Html), tempPath = Global.TempPath, user = Global.LoginUserId;
+            string subject = null;
+            CtrlWebBrowser browser = null;
+            int ticks = 0;
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    CtrlEmailPreview preview = Global.FrmMain?.Controls.OfType<CtrlEmailPreview>().SingleOrDefault();
+                    subject = preview == null ? null : Ui.Field<TextEdit>(Ui.Field<CtrlEmailHeader>(preview, "m_ctrlEmailHeader"), "medtSubject").Text;
+                    if (string.IsNullOrEmpty(subject) && ++ticks < 100) return;
+                    browser = preview?.CtrlWebBrowser;
+                    Global.FrmMain?.Close();
+                };
+                Global.FrmMain = null;
+                timer.Start();
+                try
+                {
+                    typeof(CtrlEmailPreview).Assembly.EntryPoint.Invoke(null, new object[] { new[] { mail } });
+                }
+                finally
+                {
+                    Global.TempPath = tempPath;
+                    Global.LoginUserId = user;
+                }
+            }
+
+            Assert.Equal("March budget review", subject);
+            Assert.True(browser.IsDisposed);
         }
 
         [Fact]

@@ -54,8 +54,13 @@ namespace PELDEBEX.Client.Email.Preview
         {
             if (done && mEvent != null)
             {
-                m_lblStatus.Text = CalendarUtils.StatusText(CalendarStorage.InstanceOf().GetCalendar(Global.Global.LoginUserId, mEvent.UID));
+                ShowStoredAnswer();
             }
+        }
+
+        private void ShowStoredAnswer()
+        {
+            m_lblStatus.Text = CalendarUtils.StatusText(CalendarStorage.InstanceOf().GetCalendar(Global.Global.LoginUserId, mEvent.UID));
         }
 
         private void OnLanguageChanged(object sender, string language)
@@ -77,7 +82,7 @@ namespace PELDEBEX.Client.Email.Preview
             m_cmdRemove.Text = LanguageService.GetString("Calendar_Remove");
             if (mEvent != null)
             {
-                m_lblStatus.Text = CalendarUtils.StatusText(CalendarStorage.InstanceOf().GetCalendar(Global.Global.LoginUserId, mEvent.UID));
+                ShowStoredAnswer();
             }
         }
 

@@ -87,6 +87,12 @@ namespace DevExpress.LookAndFeel
 namespace DevExpress.XtraEditors.Controls
 {
     public enum BorderStyles { Default, NoBorder }
+
+    internal static class BorderStyleMap
+    {
+        public static BorderStyles From(BorderStyle style) => style == BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Default;
+        public static BorderStyle To(BorderStyles style) => style == BorderStyles.NoBorder ? BorderStyle.None : BorderStyle.Fixed3D;
+    }
 }
 
 namespace DevExpress.XtraEditors.Repository
@@ -105,8 +111,8 @@ namespace DevExpress.XtraEditors.Repository
         public bool ReadOnly { get => owner.ReadOnly; set => owner.ReadOnly = value; }
         public BorderStyles BorderStyle
         {
-            get => owner.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Default;
-            set => owner.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.Fixed3D;
+            get => BorderStyleMap.From(owner.BorderStyle);
+            set => owner.BorderStyle = BorderStyleMap.To(value);
         }
 
         public void BeginInit() { }
@@ -169,8 +175,8 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get; }
         public new BorderStyles BorderStyle
         {
-            get => base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Default;
-            set => base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.Fixed3D;
+            get => BorderStyleMap.From(base.BorderStyle);
+            set => base.BorderStyle = BorderStyleMap.To(value);
         }
 
         public void BeginInit() { }

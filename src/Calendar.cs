@@ -17,7 +17,6 @@ namespace PELDEBEX.ServerCluster.Calendar
     /// <summary>A user's entry for an event: its UID and the user's answer.</summary>
     public class Calendar
     {
-        public string UserId { get; set; }
         public string UID { get; set; }
         public ParticipantStatus Status { get; set; }
     }

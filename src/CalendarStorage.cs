@@ -126,7 +126,7 @@ namespace PELDEBEX.Client.Calendar.Main
         {
             if (item == null) return false;
             string userId = Global.Global.LoginUserId;
-            mEntries[(userId, item.UID)] = new ServerCluster.Calendar.Calendar { UserId = userId, UID = item.UID, Status = status };
+            mEntries[(userId, item.UID)] = new ServerCluster.Calendar.Calendar { UID = item.UID, Status = status };
 
             var reply = new MimeMessage { Subject = LanguageService.GetString("Calendar_Status_" + status) + ": " + item.Summary };
             reply.To.AddRange((attendeeEmails ?? new List<string>()).Select(address => new MailboxAddress("", address)));

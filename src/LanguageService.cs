@@ -14,8 +14,6 @@ namespace PELDEBEX.Client.Language
     {
         private static Dictionary<string, string> mStrings = Load("en");
 
-        public static string Language { get; private set; } = "en";
-
         public static event LanguageChangedDlg LanguageChanged;
 
         public static string GetString(string key)
@@ -31,7 +29,6 @@ namespace PELDEBEX.Client.Language
         public static void ChangeLanguage(string language)
         {
             mStrings = Load(language);
-            Language = language;
             LanguageChanged?.Invoke(null, language);
         }
 

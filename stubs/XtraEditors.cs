@@ -70,14 +70,12 @@ namespace DevExpress.LookAndFeel
 
         public LookAndFeelStyle Style { get; set; }
         public bool UseDefaultLookAndFeel { get; set; } = true;
-        public string SkinName { get; private set; }
 
         public event EventHandler StyleChanged;
 
         /// <summary>Changes the skin and tells every listener of StyleChanged.</summary>
         public void SetSkinStyle(string skinName)
         {
-            SkinName = skinName;
             Style = LookAndFeelStyle.Skin;
             StyleChanged?.Invoke(this, EventArgs.Empty);
         }

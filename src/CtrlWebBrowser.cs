@@ -95,11 +95,19 @@ namespace PELDEBEX.Client.Email.Preview
 			}
 			// Links clicked in the message never open inside the preview. Only user-initiated
 			// http, https or mailto URIs are passed to the shell, and anything else is simply
-			// dropped.
+			// dropped. Where the shell has no program for the link, the user is warned.
 			o.Cancel = true;
 			if (o.IsUserInitiated && Uri.TryCreate(o.Uri, UriKind.RelativeOrAbsolute, out var result) && (result.Scheme.EqualsInvariant("http") || result.Scheme.EqualsInvariant("https") || result.Scheme.EqualsInvariant("mailto")))
 			{
-				Process.Start(result.ToString());
+				try
+				{
+					Process.Start(new ProcessStartInfo(result.ToString()) { UseShellExecute = true });
+				}
+				catch (Win32Exception ex)
+				{
+					Logger.LogError(ex, "CtrlWebBrowser.NavigationStarting");
+					PELDEBEXMessageBox.Show(ex.Message, LanguageService.GetString("WARNING_TEXT"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				}
 			}
 		}
 

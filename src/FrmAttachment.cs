@@ -115,8 +115,9 @@ namespace PELDEBEX.Client.Email.Preview
                 catch (Exception ex)
                 {
                     logger.LogError(ex, StringLookup.c2YBtPP4hT(5360));
-                    // Any other failure is only logged, so the user gets no message.
+                    // Any other failure is logged and shown with the exception's own text.
                     logger.LogError(ex, StringLookup.c2YBtPP4hT(5612));
+                    PELDEBEXMessageBox.Show(ex.Message, LanguageService.GetString(StringLookup.c2YBtPP4hT(5538)), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
                 finally
                 {
@@ -151,6 +152,7 @@ namespace PELDEBEX.Client.Email.Preview
                 catch (Exception ex)
                 {
                     logger.LogError(ex, StringLookup.c2YBtPP4hT(5668));
+                    PELDEBEXMessageBox.Show(ex.Message, LanguageService.GetString(StringLookup.c2YBtPP4hT(5538)), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
                 finally
                 {
@@ -171,6 +173,7 @@ namespace PELDEBEX.Client.Email.Preview
                 catch (Exception ex)
                 {
                     logger.LogError(ex, StringLookup.c2YBtPP4hT(5724));
+                    PELDEBEXMessageBox.Show(ex.Message, LanguageService.GetString(StringLookup.c2YBtPP4hT(5538)), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
                 finally
                 {

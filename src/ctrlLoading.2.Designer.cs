@@ -13,6 +13,10 @@ namespace PELDEBEX.Client.Email.Preview
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                Language.LanguageService.LanguageChanged -= new Language.LanguageChangedDlg(LanguageService_OnLanguageChanged);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -10,6 +10,8 @@ namespace PELDEBEX.Client.Email.Preview
         public ctrlLoading()
         {
             InitializeComponent();
+            InitControls();
+            InitEvents();
         }
 
         private void InitControls()
@@ -19,6 +21,7 @@ namespace PELDEBEX.Client.Email.Preview
 
         private void InitEvents()
         {
+            LanguageService.LanguageChanged += new LanguageChangedDlg(LanguageService_OnLanguageChanged);
         }
 
         /// <summary>

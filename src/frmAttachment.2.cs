@@ -77,7 +77,7 @@ namespace PELDEBEX.Client.Email.Preview
         }
 
         /// <summary>
-        /// Shows a message box only for Win32Exception; any other failure is only logged. The
+        /// Shows a message box with the error text for any failure. The
         /// finally block closes the dialog whether opening worked or not.
         /// </summary>
         private void m_cmdOpen_Click(object sender, EventArgs e)
@@ -98,6 +98,7 @@ namespace PELDEBEX.Client.Email.Preview
                 m_logger.Error(ex);
                 // The exception is logged twice, once alone and once with the text.
                 m_logger.Error("Failed to open attachemet!", ex);
+                PELDEBEXMessageBox.Show(ex.Message, LanguageService.GetString("Message.Depot.10"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
@@ -129,6 +130,7 @@ namespace PELDEBEX.Client.Email.Preview
             catch (Exception ex)
             {
                 m_logger.Error("Failed to save attachment!", ex);
+                PELDEBEXMessageBox.Show(ex.Message, LanguageService.GetString("Message.Depot.10"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
@@ -138,7 +140,7 @@ namespace PELDEBEX.Client.Email.Preview
         }
 
         /// <summary>
-        /// Any failure is logged but not shown to the user, and the form closes either way.
+        /// Any failure is logged and shown to the user, and the form closes either way.
         /// </summary>
         private void m_cmdCopy_Click(object sender, EventArgs e)
         {
@@ -150,6 +152,7 @@ namespace PELDEBEX.Client.Email.Preview
             catch (Exception ex)
             {
                 m_logger.Error("Failed to copy attachment!", ex);
+                PELDEBEXMessageBox.Show(ex.Message, LanguageService.GetString("Message.Depot.10"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {

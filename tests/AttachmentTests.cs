@@ -90,12 +90,13 @@ namespace Tests
         }
 
         [Fact]
-        public void SaveCopiesToTheChosenPathAndCancelCopiesNothing()
+        public void SaveCopiesToTheChosenPathWarnsWhereItCannotAndCancelCopiesNothing()
         {
             string stored = Ui.WriteFile("report.pdf", "%PDF saved");
             string target = Path.Combine(Ui.TempPath, Guid.NewGuid().ToString("N") + ".pdf");
             Func<Form, string> SaveAs(string path, string button) => form =>
             {
+                if (form.GetType().Name == "MessageBoxForm") return form.Text;
                 if (form.Text != "Save As") return null;
                 ComboBox name = form.Controls.OfType<ComboBox>().Single(box => box.Text == "report.pdf");
                 name.Text = path;
@@ -109,6 +110,9 @@ namespace Tests
 
                 Press(OpenDialog(window, new EmailAttachment("report.pdf", stored)), "m_cmdSave", SaveAs(target, "Save"));
                 Assert.Equal("%PDF saved", File.ReadAllText(target));
+
+                // No one may write in /proc, so the copy fails and the user is told.
+                Assert.Equal(new[] { "/proc/report.pdf", "5538" }, Press(OpenDialog(window, new EmailAttachment("report.pdf", stored)), "m_cmdSave", SaveAs("/proc/report.pdf", "Save")));
             }
         }
 

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -182,8 +181,8 @@ namespace Tests
                 string shown = window.Page.Text;
                 LinkLabel.Link Link(string scheme) => window.Page.Links.Cast<LinkLabel.Link>().Single(link => ((string)link.LinkData).StartsWith(scheme));
 
-                // No program here opens a web address, so Process.Start answers the hand-off with a Win32Exception.
-                Assert.Throws<Win32Exception>(() => Ui.Raise(window.Page, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(Link("https:"))));
+                // No program here opens a web address, so the hand-off ends in a warning.
+                Assert.Equal("Warning", Ui.MessageBoxes(() => Ui.Raise(window.Page, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(Link("https:")))).Single().Split('|')[0]);
                 Ui.Raise(window.Page, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(Link("ftp:")));
                 window.WebView.Source = new Uri(Ui.WriteFile("other.html", "elsewhere"));
 

@@ -28,12 +28,12 @@ namespace PELDEBEX.Client.Email.Preview
         private GroupControl m_grpLine;
         private PictureBox iconPictureBox;
         private Label m_lblFrom;
-        private Label label1;
+        private Label m_lblFromCaption;
         private Label m_lblType;
-        private Label label7;
+        private Label m_lblTypeCaption;
         private Label m_lblFileName;
-        private Label label2;
-        private Label label8;
+        private Label m_lblFileNameCaption;
+        private Label m_lblCaption;
         private PictureBox m_pbFileIcon;
         private SimpleButton m_cmdCancel;
         private SimpleButton m_cmdSave;
@@ -74,13 +74,12 @@ namespace PELDEBEX.Client.Email.Preview
         public void SetAttachmentInfo(IAttachment attachment, string from)
         {
             m_attachment = attachment;
-            // Uses the shared large-icon list, despite the local variable name.
-            ShellLargeIconList smallList = ShellLargeIconList.Instance;
+            ShellLargeIconList iconList = ShellLargeIconList.Instance;
             m_lblFileName.Text = attachment.Filename;
-            m_lblType.Text = smallList.GetFileType(attachment.Extension);
+            m_lblType.Text = iconList.GetFileType(attachment.Extension);
             // AddIcon returns the icon's index in the shared image list, and that index selects
             // the image shown.
-            m_pbFileIcon.Image = smallList.ImageList.Images[smallList.AddIcon(attachment.Filename)];
+            m_pbFileIcon.Image = iconList.ImageList.Images[iconList.AddIcon(attachment.Filename)];
             m_lblFrom.Text = from;
         }
 
@@ -108,16 +107,16 @@ namespace PELDEBEX.Client.Email.Preview
                     // A Win32Exception here usually means the shell could not start a program for
                     // the file. Only this case shows the user a warning that includes the file
                     // name.
-                    logger.LogError(ex, StringLookup.c2YBtPP4hT(5360));
-                    PELDEBEXMessageBox.Show(LanguageService.GetString(StringLookup.c2YBtPP4hT(5412), LanguageService.GetString(StringLookup.c2YBtPP4hT(5480)).ToLower(),
-                            m_attachment.Filename), LanguageService.GetString(StringLookup.c2YBtPP4hT(5538)), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    logger.LogError(ex, StringLookup.GetString(5360));
+                    PELDEBEXMessageBox.Show(LanguageService.GetString(StringLookup.GetString(5412), LanguageService.GetString(StringLookup.GetString(5480)).ToLower(),
+                            m_attachment.Filename), LanguageService.GetString(StringLookup.GetString(5538)), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
                 catch (Exception ex)
                 {
-                    logger.LogError(ex, StringLookup.c2YBtPP4hT(5360));
+                    logger.LogError(ex, StringLookup.GetString(5360));
                     // Any other failure is logged and shown with the exception's own text.
-                    logger.LogError(ex, StringLookup.c2YBtPP4hT(5612));
-                    PELDEBEXMessageBox.Show(ex.Message, LanguageService.GetString(StringLookup.c2YBtPP4hT(5538)), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    logger.LogError(ex, StringLookup.GetString(5612));
+                    PELDEBEXMessageBox.Show(ex.Message, LanguageService.GetString(StringLookup.GetString(5538)), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
                 finally
                 {
@@ -151,8 +150,8 @@ namespace PELDEBEX.Client.Email.Preview
                 }
                 catch (Exception ex)
                 {
-                    logger.LogError(ex, StringLookup.c2YBtPP4hT(5668));
-                    PELDEBEXMessageBox.Show(ex.Message, LanguageService.GetString(StringLookup.c2YBtPP4hT(5538)), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    logger.LogError(ex, StringLookup.GetString(5668));
+                    PELDEBEXMessageBox.Show(ex.Message, LanguageService.GetString(StringLookup.GetString(5538)), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
                 finally
                 {
@@ -172,8 +171,8 @@ namespace PELDEBEX.Client.Email.Preview
                 }
                 catch (Exception ex)
                 {
-                    logger.LogError(ex, StringLookup.c2YBtPP4hT(5724));
-                    PELDEBEXMessageBox.Show(ex.Message, LanguageService.GetString(StringLookup.c2YBtPP4hT(5538)), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    logger.LogError(ex, StringLookup.GetString(5724));
+                    PELDEBEXMessageBox.Show(ex.Message, LanguageService.GetString(StringLookup.GetString(5538)), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
                 finally
                 {
@@ -198,16 +197,16 @@ namespace PELDEBEX.Client.Email.Preview
 
         private void AppLanguageChanged()
         {
-            Text = LanguageService.GetString(StringLookup.c2YBtPP4hT(5780));
-            label8.Text = LanguageService.GetString(StringLookup.c2YBtPP4hT(5842));
-            label2.Text = LanguageService.GetString(StringLookup.c2YBtPP4hT(5918));
-            m_lblWarning.Text = LanguageService.GetString(StringLookup.c2YBtPP4hT(5956));
-            label7.Text = LanguageService.GetString(StringLookup.c2YBtPP4hT(6028));
-            label1.Text = LanguageService.GetString(StringLookup.c2YBtPP4hT(3206));
-            m_cmdOK.Text = LanguageService.GetString(StringLookup.c2YBtPP4hT(6066));
-            m_cmdSave.Text = LanguageService.GetString(StringLookup.c2YBtPP4hT(6106));
-            m_cmdCancel.Text = LanguageService.GetString(StringLookup.c2YBtPP4hT(6146));
-            m_cmdCopy.Text = LanguageService.GetString(StringLookup.c2YBtPP4hT(6190));
+            Text = LanguageService.GetString(StringLookup.GetString(5780));
+            m_lblCaption.Text = LanguageService.GetString(StringLookup.GetString(5842));
+            m_lblFileNameCaption.Text = LanguageService.GetString(StringLookup.GetString(5918));
+            m_lblWarning.Text = LanguageService.GetString(StringLookup.GetString(5956));
+            m_lblTypeCaption.Text = LanguageService.GetString(StringLookup.GetString(6028));
+            m_lblFromCaption.Text = LanguageService.GetString(StringLookup.GetString(3206));
+            m_cmdOK.Text = LanguageService.GetString(StringLookup.GetString(6066));
+            m_cmdSave.Text = LanguageService.GetString(StringLookup.GetString(6106));
+            m_cmdCancel.Text = LanguageService.GetString(StringLookup.GetString(6146));
+            m_cmdCopy.Text = LanguageService.GetString(StringLookup.GetString(6190));
         }
         #endregion
 
@@ -239,12 +238,12 @@ namespace PELDEBEX.Client.Email.Preview
             this.m_grpLine = new DevExpress.XtraEditors.GroupControl();
             this.iconPictureBox = new System.Windows.Forms.PictureBox();
             this.m_lblFrom = new System.Windows.Forms.Label();
-            this.label1 = new System.Windows.Forms.Label();
+            this.m_lblFromCaption = new System.Windows.Forms.Label();
             this.m_lblType = new System.Windows.Forms.Label();
-            this.label7 = new System.Windows.Forms.Label();
+            this.m_lblTypeCaption = new System.Windows.Forms.Label();
             this.m_lblFileName = new System.Windows.Forms.Label();
-            this.label2 = new System.Windows.Forms.Label();
-            this.label8 = new System.Windows.Forms.Label();
+            this.m_lblFileNameCaption = new System.Windows.Forms.Label();
+            this.m_lblCaption = new System.Windows.Forms.Label();
             this.m_pbFileIcon = new System.Windows.Forms.PictureBox();
             this.m_cmdCancel = new DevExpress.XtraEditors.SimpleButton();
             this.m_cmdSave = new DevExpress.XtraEditors.SimpleButton();
@@ -258,26 +257,26 @@ namespace PELDEBEX.Client.Email.Preview
             // m_cmdCopy
             // 
             this.m_cmdCopy.Location = new System.Drawing.Point(62, 123);
-            this.m_cmdCopy.Name = StringLookup.c2YBtPP4hT(6230);
+            this.m_cmdCopy.Name = StringLookup.GetString(6230);
             this.m_cmdCopy.Size = new System.Drawing.Size(72, 23);
             this.m_cmdCopy.TabIndex = 36;
-            this.m_cmdCopy.Text = StringLookup.c2YBtPP4hT(6252);
+            this.m_cmdCopy.Text = StringLookup.GetString(6252);
             // 
             // m_grpLine
             // 
             this.m_grpLine.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.m_grpLine.Location = new System.Drawing.Point(0, 155);
-            this.m_grpLine.Name = StringLookup.c2YBtPP4hT(3138);
+            this.m_grpLine.Name = StringLookup.GetString(3138);
             this.m_grpLine.Size = new System.Drawing.Size(383, 2);
             this.m_grpLine.TabIndex = 35;
-            this.m_grpLine.Text = StringLookup.c2YBtPP4hT(3138);
+            this.m_grpLine.Text = StringLookup.GetString(3138);
             // 
             // iconPictureBox
             // 
-            this.iconPictureBox.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.c2YBtPP4hT(6266))));
+            this.iconPictureBox.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.GetString(6266))));
             this.iconPictureBox.Location = new System.Drawing.Point(22, 171);
-            this.iconPictureBox.Name = StringLookup.c2YBtPP4hT(6322);
+            this.iconPictureBox.Name = StringLookup.GetString(6322);
             this.iconPictureBox.Size = new System.Drawing.Size(32, 32);
             this.iconPictureBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
             this.iconPictureBox.TabIndex = 34;
@@ -287,69 +286,69 @@ namespace PELDEBEX.Client.Email.Preview
             // 
             this.m_lblFrom.AutoSize = true;
             this.m_lblFrom.Location = new System.Drawing.Point(138, 87);
-            this.m_lblFrom.Name = StringLookup.c2YBtPP4hT(6366);
+            this.m_lblFrom.Name = StringLookup.GetString(6366);
             this.m_lblFrom.Size = new System.Drawing.Size(58, 13);
             this.m_lblFrom.TabIndex = 33;
-            this.m_lblFrom.Text = StringLookup.c2YBtPP4hT(6398);
+            this.m_lblFrom.Text = StringLookup.GetString(6398);
             // 
-            // label1
+            // m_lblFromCaption
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(89, 87);
-            this.label1.Name = StringLookup.c2YBtPP4hT(6422);
-            this.label1.Size = new System.Drawing.Size(35, 13);
-            this.label1.TabIndex = 32;
-            this.label1.Text = StringLookup.c2YBtPP4hT(3720);
+            this.m_lblFromCaption.AutoSize = true;
+            this.m_lblFromCaption.Location = new System.Drawing.Point(89, 87);
+            this.m_lblFromCaption.Name = StringLookup.GetString(6422);
+            this.m_lblFromCaption.Size = new System.Drawing.Size(35, 13);
+            this.m_lblFromCaption.TabIndex = 32;
+            this.m_lblFromCaption.Text = StringLookup.GetString(3720);
             // 
             // m_lblType
             // 
             this.m_lblType.AutoSize = true;
             this.m_lblType.Location = new System.Drawing.Point(138, 65);
-            this.m_lblType.Name = StringLookup.c2YBtPP4hT(6444);
+            this.m_lblType.Name = StringLookup.GetString(6444);
             this.m_lblType.Size = new System.Drawing.Size(59, 13);
             this.m_lblType.TabIndex = 31;
-            this.m_lblType.Text = StringLookup.c2YBtPP4hT(6476);
+            this.m_lblType.Text = StringLookup.GetString(6476);
             // 
-            // label7
+            // m_lblTypeCaption
             // 
-            this.label7.AutoSize = true;
-            this.label7.Location = new System.Drawing.Point(90, 65);
-            this.label7.Name = StringLookup.c2YBtPP4hT(6502);
-            this.label7.Size = new System.Drawing.Size(35, 13);
-            this.label7.TabIndex = 30;
-            this.label7.Text = StringLookup.c2YBtPP4hT(6524);
+            this.m_lblTypeCaption.AutoSize = true;
+            this.m_lblTypeCaption.Location = new System.Drawing.Point(90, 65);
+            this.m_lblTypeCaption.Name = StringLookup.GetString(6502);
+            this.m_lblTypeCaption.Size = new System.Drawing.Size(35, 13);
+            this.m_lblTypeCaption.TabIndex = 30;
+            this.m_lblTypeCaption.Text = StringLookup.GetString(6524);
             // 
             // m_lblFileName
             // 
             this.m_lblFileName.AutoSize = true;
             this.m_lblFileName.Location = new System.Drawing.Point(138, 43);
-            this.m_lblFileName.Name = StringLookup.c2YBtPP4hT(6538);
+            this.m_lblFileName.Name = StringLookup.GetString(6538);
             this.m_lblFileName.Size = new System.Drawing.Size(71, 13);
             this.m_lblFileName.TabIndex = 29;
-            this.m_lblFileName.Text = StringLookup.c2YBtPP4hT(6578);
+            this.m_lblFileName.Text = StringLookup.GetString(6578);
             // 
-            // label2
+            // m_lblFileNameCaption
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(86, 43);
-            this.label2.Name = StringLookup.c2YBtPP4hT(6604);
-            this.label2.Size = new System.Drawing.Size(38, 13);
-            this.label2.TabIndex = 23;
-            this.label2.Text = StringLookup.c2YBtPP4hT(6634);
+            this.m_lblFileNameCaption.AutoSize = true;
+            this.m_lblFileNameCaption.Location = new System.Drawing.Point(86, 43);
+            this.m_lblFileNameCaption.Name = StringLookup.GetString(6604);
+            this.m_lblFileNameCaption.Size = new System.Drawing.Size(38, 13);
+            this.m_lblFileNameCaption.TabIndex = 23;
+            this.m_lblFileNameCaption.Text = StringLookup.GetString(6634);
             // 
-            // label8
+            // m_lblCaption
             // 
-            this.label8.AutoSize = true;
-            this.label8.Location = new System.Drawing.Point(22, 11);
-            this.label8.Name = StringLookup.c2YBtPP4hT(6648);
-            this.label8.Size = new System.Drawing.Size(189, 13);
-            this.label8.TabIndex = 22;
-            this.label8.Text = StringLookup.c2YBtPP4hT(6676);
+            this.m_lblCaption.AutoSize = true;
+            this.m_lblCaption.Location = new System.Drawing.Point(22, 11);
+            this.m_lblCaption.Name = StringLookup.GetString(6648);
+            this.m_lblCaption.Size = new System.Drawing.Size(189, 13);
+            this.m_lblCaption.TabIndex = 22;
+            this.m_lblCaption.Text = StringLookup.GetString(6676);
             // 
             // m_pbFileIcon
             // 
             this.m_pbFileIcon.Location = new System.Drawing.Point(22, 43);
-            this.m_pbFileIcon.Name = StringLookup.c2YBtPP4hT(6756);
+            this.m_pbFileIcon.Name = StringLookup.GetString(6756);
             this.m_pbFileIcon.Size = new System.Drawing.Size(32, 32);
             this.m_pbFileIcon.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
             this.m_pbFileIcon.TabIndex = 28;
@@ -359,34 +358,34 @@ namespace PELDEBEX.Client.Email.Preview
             // 
             this.m_cmdCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.m_cmdCancel.Location = new System.Drawing.Point(290, 123);
-            this.m_cmdCancel.Name = StringLookup.c2YBtPP4hT(6778);
+            this.m_cmdCancel.Name = StringLookup.GetString(6778);
             this.m_cmdCancel.Size = new System.Drawing.Size(72, 23);
             this.m_cmdCancel.TabIndex = 27;
-            this.m_cmdCancel.Text = StringLookup.c2YBtPP4hT(6804);
+            this.m_cmdCancel.Text = StringLookup.GetString(6804);
             // 
             // m_cmdSave
             // 
             this.m_cmdSave.Location = new System.Drawing.Point(214, 123);
-            this.m_cmdSave.Name = StringLookup.c2YBtPP4hT(6822);
+            this.m_cmdSave.Name = StringLookup.GetString(6822);
             this.m_cmdSave.Size = new System.Drawing.Size(72, 23);
             this.m_cmdSave.TabIndex = 26;
-            this.m_cmdSave.Text = StringLookup.c2YBtPP4hT(6844);
+            this.m_cmdSave.Text = StringLookup.GetString(6844);
             // 
             // m_cmdOK
             // 
             this.m_cmdOK.Location = new System.Drawing.Point(138, 123);
-            this.m_cmdOK.Name = StringLookup.c2YBtPP4hT(6858);
+            this.m_cmdOK.Name = StringLookup.GetString(6858);
             this.m_cmdOK.Size = new System.Drawing.Size(72, 23);
             this.m_cmdOK.TabIndex = 25;
-            this.m_cmdOK.Text = StringLookup.c2YBtPP4hT(6880);
+            this.m_cmdOK.Text = StringLookup.GetString(6880);
             // 
             // m_lblWarning
             // 
             this.m_lblWarning.Location = new System.Drawing.Point(66, 163);
-            this.m_lblWarning.Name = StringLookup.c2YBtPP4hT(6894);
+            this.m_lblWarning.Name = StringLookup.GetString(6894);
             this.m_lblWarning.Size = new System.Drawing.Size(304, 64);
             this.m_lblWarning.TabIndex = 24;
-            this.m_lblWarning.Text = resources.GetString(StringLookup.c2YBtPP4hT(6914));
+            this.m_lblWarning.Text = resources.GetString(StringLookup.GetString(6914));
             // 
             // FrmAttachment
             // 
@@ -399,24 +398,24 @@ namespace PELDEBEX.Client.Email.Preview
             this.Controls.Add(this.m_grpLine);
             this.Controls.Add(this.iconPictureBox);
             this.Controls.Add(this.m_lblFrom);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.m_lblFromCaption);
             this.Controls.Add(this.m_lblType);
-            this.Controls.Add(this.label7);
+            this.Controls.Add(this.m_lblTypeCaption);
             this.Controls.Add(this.m_lblFileName);
-            this.Controls.Add(this.label2);
-            this.Controls.Add(this.label8);
+            this.Controls.Add(this.m_lblFileNameCaption);
+            this.Controls.Add(this.m_lblCaption);
             this.Controls.Add(this.m_pbFileIcon);
             this.Controls.Add(this.m_cmdCancel);
             this.Controls.Add(this.m_cmdSave);
             this.Controls.Add(this.m_cmdOK);
             this.Controls.Add(this.m_lblWarning);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-            this.IconOptions.Icon = ((System.Drawing.Icon)(resources.GetObject(StringLookup.c2YBtPP4hT(6944))));
+            this.IconOptions.Icon = ((System.Drawing.Icon)(resources.GetObject(StringLookup.GetString(6944))));
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = StringLookup.c2YBtPP4hT(7008);
+            this.Name = StringLookup.GetString(7008);
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = StringLookup.c2YBtPP4hT(7038);
+            this.Text = StringLookup.GetString(7038);
             ((System.ComponentModel.ISupportInitialize)(this.m_grpLine)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.iconPictureBox)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_pbFileIcon)).EndInit();

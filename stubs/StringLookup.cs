@@ -4,6 +4,6 @@ namespace PELDEBEX.Utils.Common
 {
     public static class StringLookup
     {
-        public static string c2YBtPP4hT(int id) => id.ToString();
+        public static string GetString(int id) => id.ToString();
     }
 }

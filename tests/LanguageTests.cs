@@ -47,7 +47,7 @@ namespace Tests
                 window.Run("PREVIEW_LOADING", new LoadingEmailEventArgs { TotalSize = 2048, CurrentSize = 1024 });
                 var dialog = new FrmAttachment();
                 dialog.Show();
-                Ui.Field<Label>(dialog, "label8").Text = "";
+                Ui.Field<Label>(dialog, "m_lblCaption").Text = "";
                 try
                 {
                     var other = new Thread(() => LanguageService.ChangeLanguage("xx"));
@@ -57,7 +57,7 @@ namespace Tests
 
                     Assert.Equal(new[] { "Von", "An", "Datum", "Anlagen" }, Captions(window));
                     Assert.Equal("1 KB von 2 KB", Ui.Field<Label>(window.Preview.CtrlLoading, "m_lblTotalresult").Text);
-                    Assert.Equal("5842", Ui.Field<Label>(dialog, "label8").Text);
+                    Assert.Equal("5842", Ui.Field<Label>(dialog, "m_lblCaption").Text);
                 }
                 finally
                 {

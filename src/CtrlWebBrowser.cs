@@ -15,7 +15,6 @@ using PELDEBEX.Client.Global;
 using PELDEBEX.Client.Language;
 using PELDEBEX.Library.FormLibrary;
 using PELDEBEX.ServerCluster.Calendar;
-using PELDEBEX.ServerCluster.Email;
 using PELDEBEX.Utils.Common;
 using PELDEBEX.Utils.Mail;
 
@@ -62,18 +61,18 @@ namespace PELDEBEX.Client.Email.Preview
 			this.Disposed += RegisterEventDisposed;
 		}
 
-		private async void RegisterEventLoad(object e, System.EventArgs o)
+		private async void RegisterEventLoad(object sender, System.EventArgs e)
 		{
 			// The browser profile lives in a ".preview" folder under the app temp path.
 			// NavigationStarting is hooked only after the core is ready, so no navigation is
 			// filtered before then.
 			string userDataFolder = Path.Combine(Global.Global.TempPath, ".preview");
-			CoreWebView2Environment environment = await CoreWebView2Environment.CreateAsync((string)null, userDataFolder);
+			CoreWebView2Environment environment = await CoreWebView2Environment.CreateAsync(null, userDataFolder);
 			await WeCtrlWebView.EnsureCoreWebView2Async(environment);
 			WeCtrlWebView.CoreWebView2.NavigationStarting += CoreWebView2NavigationStarting;
 		}
 
-		private void RegisterEventDisposed(object e, System.EventArgs o)
+		private void RegisterEventDisposed(object sender, System.EventArgs e)
 		{
 			// Focus is moved to this control before the web view is removed and disposed.
 			Focus();
@@ -86,7 +85,7 @@ namespace PELDEBEX.Client.Email.Preview
 		/// mNavigating just before assigning Source, so exactly one navigation is let through and
 		/// the flag is cleared. Any later navigation inside the page is cancelled.
 		/// </summary>
-		private void CoreWebView2NavigationStarting(object e, CoreWebView2NavigationStartingEventArgs o)
+		private void CoreWebView2NavigationStarting(object sender, CoreWebView2NavigationStartingEventArgs e)
 		{
 			if (mNavigating)
 			{
@@ -96,12 +95,12 @@ namespace PELDEBEX.Client.Email.Preview
 			// Links clicked in the message never open inside the preview. Only user-initiated
 			// http, https or mailto URIs are passed to the shell, and anything else is simply
 			// dropped. Where the shell has no program for the link, the user is warned.
-			o.Cancel = true;
-			if (o.IsUserInitiated && Uri.TryCreate(o.Uri, UriKind.RelativeOrAbsolute, out var result) && (result.Scheme.EqualsInvariant("http") || result.Scheme.EqualsInvariant("https") || result.Scheme.EqualsInvariant("mailto")))
+			e.Cancel = true;
+			if (e.IsUserInitiated && Uri.TryCreate(e.Uri, UriKind.RelativeOrAbsolute, out var uri) && (uri.Scheme.EqualsInvariant("http") || uri.Scheme.EqualsInvariant("https") || uri.Scheme.EqualsInvariant("mailto")))
 			{
 				try
 				{
-					Process.Start(new ProcessStartInfo(result.ToString()) { UseShellExecute = true });
+					Process.Start(new ProcessStartInfo(uri.ToString()) { UseShellExecute = true });
 				}
 				catch (Win32Exception ex)
 				{
@@ -166,7 +165,7 @@ namespace PELDEBEX.Client.Email.Preview
 				PreviewCacheArgs previewCacheArgs = null;
 				if (Disk.IsValidFile(e.Email.BinaryFilePath))
 				{
-					previewCacheArgs = PreviewCache.Instance.GetCache(e.Email.BinaryFilePath, (IList<EmailAttachment>)null);
+					previewCacheArgs = PreviewCache.Instance.GetCache(e.Email.BinaryFilePath, null);
 				}
 				else if (Disk.IsValidFile(e.Email.PreviewFilePath))
 				{
@@ -216,33 +215,31 @@ namespace PELDEBEX.Client.Email.Preview
 					mNavigating = true;
 					if (e.Terms.Count > 0)
 					{
-						string text = HtmlUtils.HighlightHtml(File.ReadAllText(mHtmlPath), e.Terms);
+						string highlighted = HtmlUtils.HighlightHtml(File.ReadAllText(mHtmlPath), e.Terms);
 						// This keeps the cached file's directory and base name but forces the
 						// .html extension. If the cached file already ends in .html, this
 						// overwrites it with the highlighted text. The copy is addressed as a
 						// file, with a query that makes each load a new address.
-						string text2 = Path.Combine(Path.GetDirectoryName(mHtmlPath), Path.GetFileNameWithoutExtension(mHtmlPath) + ".html");
-						File.WriteAllText(text2, text);
-						Uri source = new Uri(new Uri(text2).AbsoluteUri + $"?v={DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()}");
-						WeCtrlWebView.Source = source;
+						string highlightedPath = Path.Combine(Path.GetDirectoryName(mHtmlPath), Path.GetFileNameWithoutExtension(mHtmlPath) + ".html");
+						File.WriteAllText(highlightedPath, highlighted);
+						WeCtrlWebView.Source = new Uri(new Uri(highlightedPath).AbsoluteUri + $"?v={DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()}");
 					}
 					else
 					{
-						Uri source2 = new Uri(mHtmlPath);
-						WeCtrlWebView.Source = source2;
+						WeCtrlWebView.Source = new Uri(mHtmlPath);
 					}
 				}
-				catch (System.Exception o)
+				catch (System.Exception ex)
 				{
-					Logger.LogError(o, "CtrlWebBrowser.LoadEmail");
+					Logger.LogError(ex, "CtrlWebBrowser.LoadEmail");
 					mCtrlEmailPreview.CtrlWebBrowser.Visible = false;
 					mCtrlEmailPreview.CtrlLoading.Visible = true;
 					PELDEBEXMessageBox.Show(LanguageService.GetString("ALERT_CANNOT_LOAD_EMAIL_WEBVIEW"), LanguageService.GetString("WARNING_TEXT"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
-			catch (System.Exception o2)
+			catch (System.Exception ex)
 			{
-				Logger.LogError(o2, "CtrlWebBrowser.LoadEmail");
+				Logger.LogError(ex, "CtrlWebBrowser.LoadEmail");
 				PELDEBEXMessageBox.Show(LanguageService.GetString("ALERT_CANNOT_LOAD_EMAIL_FAIL", LanguageService.GetString("RESEND_FAILED_PERMISSION_ERROR").ToLower()), LanguageService.GetString("WARNING_TEXT"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
 		}

@@ -63,8 +63,7 @@ public sealed partial class CtrlEmailPreview : BaseUserControl
   private EventArgs OnPreviewLoadEmailAction(string action, object sender, EventArgs data)
   {
     var args = (LoadEmailEventArgs)data;
-    var cast = new RequestHelper(args);
-    this.CtrlWebBrowser.Navigate(cast);
+    this.CtrlWebBrowser.Navigate(new RequestHelper(args));
     return null;
   }
 
@@ -78,8 +77,7 @@ public sealed partial class CtrlEmailPreview : BaseUserControl
   private EventArgs OnPreviewLoadingEmailAction(string action, object sender, EventArgs data)
   {
     var args = (LoadingEmailEventArgs)data;
-    var result = new RequestHelper(args);
-    this.CtrlWebBrowser.Navigate(result);
+    this.CtrlWebBrowser.Navigate(new RequestHelper(args));
     return null;
   }
 
@@ -87,7 +85,7 @@ public sealed partial class CtrlEmailPreview : BaseUserControl
   /// Removes and disposes only the browser; failures are logged, not rethrown, so the action always
   /// returns null.
   /// </summary>
-  private EventArgs OnDisposeAction(string e, object o, EventArgs ab)
+  private EventArgs OnDisposeAction(string action, object sender, EventArgs data)
   {
     try
     {

@@ -83,8 +83,7 @@ namespace PELDEBEX.Client.Email.Preview
     {
       if (mLoadingArgs == null)
         return;
-      var args = mLoadingArgs;
-      m_lblTotalresult.Text = LanguageService.GetString("EmailPreview_Loading_Message", [Format.FormatSize(args.CurrentSize), Format.FormatSize(args.TotalSize)]);
+      m_lblTotalresult.Text = LanguageService.GetString("EmailPreview_Loading_Message", [Format.FormatSize(mLoadingArgs.CurrentSize), Format.FormatSize(mLoadingArgs.TotalSize)]);
     }
     #endregion
     #region Protected Methods

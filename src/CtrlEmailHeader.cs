@@ -38,7 +38,7 @@ namespace PELDEBEX.Client.Email.Preview
         private LayoutControlItem layCtrlSubject;
         private LayoutControlItem layCtrlTo;
         private LayoutControlItem layCtrlFrom;
-        private LayoutControlItem layCtrlCc;
+        private LayoutControlItem layCtrlDate;
         private LayoutControlItem layCtrlAttachment;
         private SimpleSeparator simpleSeparator1;
         private EmptySpaceItem emptySpaceItem3;
@@ -57,8 +57,7 @@ namespace PELDEBEX.Client.Email.Preview
 
         private void SetShellIconList()
         {
-            ImageList clsIconList = ShellIconList.InstanceOf().ImageList;
-            barManager1.Images = clsIconList;
+            barManager1.Images = ShellIconList.InstanceOf().ImageList;
 
             ReAssignResource();
         }
@@ -129,7 +128,7 @@ namespace PELDEBEX.Client.Email.Preview
             layCtrlAttachment.ContentVisible = false;
         }
 
-        public void LoadCtrl(Framework.Email.Preview.EventArgs.PreviewCacheArgs cache)
+        public void LoadCtrl(PreviewCacheArgs cache)
         {
             UpdateLayoutPadding();
 
@@ -278,8 +277,7 @@ namespace PELDEBEX.Client.Email.Preview
             layCtrlTo.Text          = LanguageService.GetString("Lotus_To");
             layCtrlFrom.Text        = LanguageService.GetString("Lotus_From");
             layCtrlAttachment.Text  = LanguageService.GetString("Lotus_Attachments");
-            // The layout item named Cc holds the date field.
-            layCtrlCc.Text          = LanguageService.GetString("Lotus_Date");
+            layCtrlDate.Text        = LanguageService.GetString("Lotus_Date");
         }
 
         protected override void Dispose(bool disposing)
@@ -318,7 +316,7 @@ namespace PELDEBEX.Client.Email.Preview
             layCtrlSubject = new LayoutControlItem();
             layCtrlFrom = new LayoutControlItem();
             layCtrlTo = new LayoutControlItem();
-            layCtrlCc = new LayoutControlItem();
+            layCtrlDate = new LayoutControlItem();
             layCtrlAttachment = new LayoutControlItem();
             simpleSeparator1 = new SimpleSeparator();
             emptySpaceItem3 = new EmptySpaceItem();
@@ -339,7 +337,7 @@ namespace PELDEBEX.Client.Email.Preview
             ((System.ComponentModel.ISupportInitialize)(layCtrlSubject)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(layCtrlTo)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(layCtrlFrom)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(layCtrlCc)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(layCtrlDate)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(layCtrlAttachment)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(simpleSeparator1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(emptySpaceItem3)).BeginInit();
@@ -436,7 +434,7 @@ namespace PELDEBEX.Client.Email.Preview
             // 
             Root.EnableIndentsWithoutBorders = DefaultBoolean.True;
             Root.GroupBordersVisible = false;
-            Root.Items.AddRange(new BaseLayoutItem[] { layCtrlSubject, layCtrlFrom, layCtrlTo, layCtrlCc, layCtrlAttachment, simpleSeparator1, emptySpaceItem3 });
+            Root.Items.AddRange(new BaseLayoutItem[] { layCtrlSubject, layCtrlFrom, layCtrlTo, layCtrlDate, layCtrlAttachment, simpleSeparator1, emptySpaceItem3 });
             Root.LayoutMode = DevExpress.XtraLayout.Utils.LayoutMode.Table;
             Root.Name = "Root";
             columnDefinition1.SizeType = SizeType.Percent;
@@ -490,17 +488,17 @@ namespace PELDEBEX.Client.Email.Preview
             layCtrlTo.Text = "To";
             layCtrlTo.TextSize = new Size(36, 13);
             // 
-            // layCtrlCc
+            // layCtrlDate
             // 
-            layCtrlCc.Control = medtDate;
-            layCtrlCc.Location = new Point(311, 28);
-            layCtrlCc.Name = "layCtrlCc";
-            layCtrlCc.OptionsTableLayoutItem.ColumnIndex = 1;
-            layCtrlCc.OptionsTableLayoutItem.ColumnSpan = 2;
-            layCtrlCc.OptionsTableLayoutItem.RowIndex = 1;
-            layCtrlCc.Size = new Size(200, 28);
-            layCtrlCc.Text = "Date";
-            layCtrlCc.TextSize = new Size(36, 13);
+            layCtrlDate.Control = medtDate;
+            layCtrlDate.Location = new Point(311, 28);
+            layCtrlDate.Name = "layCtrlCc";
+            layCtrlDate.OptionsTableLayoutItem.ColumnIndex = 1;
+            layCtrlDate.OptionsTableLayoutItem.ColumnSpan = 2;
+            layCtrlDate.OptionsTableLayoutItem.RowIndex = 1;
+            layCtrlDate.Size = new Size(200, 28);
+            layCtrlDate.Text = "Date";
+            layCtrlDate.TextSize = new Size(36, 13);
             // 
             // layCtrlAttachment
             // 
@@ -602,7 +600,7 @@ namespace PELDEBEX.Client.Email.Preview
             ((System.ComponentModel.ISupportInitialize)(layCtrlSubject)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(layCtrlTo)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(layCtrlFrom)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(layCtrlCc)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(layCtrlDate)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(layCtrlAttachment)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(simpleSeparator1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(emptySpaceItem3)).EndInit();

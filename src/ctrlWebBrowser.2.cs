@@ -245,8 +245,8 @@ namespace PELDEBEX.Client.Email.Preview
                     // Only the first event is read; an ICS file with no events throws here and is
                     // handled by the outer catch.
                     Event e = m_iCal.Events[0];
-                    PELDEBEX.ServerCluster.Calendar.Calendar frmCalendar = m_calendarStorage.GetCalendarItem(Global.Global.LoginUserId, e.UID);
-                    m_ctrlEmailPreview.CtrlCalendarHeader.LoadCtrl(m_iCal, frmCalendar);
+                    PELDEBEX.ServerCluster.Calendar.Calendar userCalendar = m_calendarStorage.GetCalendarItem(Global.Global.LoginUserId, e.UID);
+                    m_ctrlEmailPreview.CtrlCalendarHeader.LoadCtrl(m_iCal, userCalendar);
                 }
                 else
                     m_ctrlEmailPreview.PnlCalendarHeader.Visible = false;
